@@ -11,7 +11,7 @@ namespace Sellaro.WechatPay.Refund;
 /// empty. A Reason over 80 characters gives "The field 退款原因 must be a string with a maximum length
 /// of 80."
 /// </summary>
-public class RefundDomesticRefundsMessage : IWechatPayMessage<Pay.PayTransactionsMessageResponse>
+public class RefundDomesticRefundsMessage : IWechatPayMessage<RefundDomesticRefundsResponse>
 {
     /// <summary>
     /// Expected values for FundsAccount, which Required makes mandatory when validated.

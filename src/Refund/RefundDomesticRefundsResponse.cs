@@ -11,11 +11,10 @@ namespace Sellaro.WechatPay.Refund;
 public class RefundDomesticRefundsResponse {
         
         /// <summary>
-        /// Compare with the constants rather than their names: Channel_ORIGINAL holds
-        /// "OTHER_ORIGINAL".
+        /// Channel values.
         /// </summary>
         public const string Channel_BALANCE = "BALANCE"; //订单资金
-        public const string Channel_ORIGINAL = "OTHER_ORIGINAL"; //原路退款
+        public const string Channel_ORIGINAL = "ORIGINAL"; //原路退款
         public const string Channel_OTHER_BALANCE = "OTHER_BALANCE";//退回到余额
         public const string Channel_OTHER_BANKCARD = "OTHER_BANKCARD";//退回银行卡
 
