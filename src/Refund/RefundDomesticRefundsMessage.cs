@@ -32,7 +32,7 @@ public class RefundDomesticRefundsMessage : IWechatPayMessage<RefundDomesticRefu
     /// <summary>
     /// 商户订单号 
     /// </summary>
-    [Display(Name = "微信支付订单号")]
+    [Display(Name = "商户订单号")]
     [StringLength(32, MinimumLength = 1, ErrorMessageResourceName = "StringLength", ErrorMessageResourceType = typeof(ValidationResources))]
     [JsonPropertyName("out_trade_no")]
     public string OutTradeNo { get; set; }
