@@ -18,12 +18,7 @@ public class HongKongTests(StandInFixture standIn)
         Payer = new Payer { Openid = "oUpF8uMuAJO_M2pxb1Q9zNjWeS6o" },
     };
 
-    async Task<string> PlacePaidOrder()
-    {
-        var outTradeNo = StandInFixture.NewOrderNo();
-        (await standIn.SendAsync(Order(outTradeNo))).Validate("order");
-        return standIn.Store.Pay(outTradeNo).TransactionId!;
-    }
+    async Task<string> PlacePaidOrder() => (await standIn.PlacePaidOrder(Order)).TransactionId!;
 
     static GlobalRefundsMessage Refund(string transactionId, string outRefundNo) => new()
     {
@@ -47,9 +42,8 @@ public class HongKongTests(StandInFixture standIn)
     [Fact]
     public async Task Querying_an_order_returns_the_stored_order()
     {
-        var outTradeNo = StandInFixture.NewOrderNo();
-        (await standIn.SendAsync(Order(outTradeNo))).Validate("order");
-        var transactionId = standIn.Store.Pay(outTradeNo).TransactionId;
+        var paid = await standIn.PlacePaidOrder(Order);
+        var (outTradeNo, transactionId) = (paid.OutTradeNo, paid.TransactionId);
 
         var order = (await standIn.SendAsync(new GlobalTransactionsOutTradeNoMessage { Mchid = StandInFixture.MchId, OutTradeNo = outTradeNo }))
             .Validate("query").Data!;

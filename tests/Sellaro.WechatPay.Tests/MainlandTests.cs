@@ -7,32 +7,26 @@ namespace Sellaro.WechatPay.Tests;
 [Collection(StandInCollection.Name)]
 public class MainlandTests(StandInFixture standIn)
 {
-    public static PayTransactionsJsapiMessage Order(string outTradeNo, int total = 100) => new()
+    public static PayTransactionsJsapiMessage Order(string outTradeNo) => new()
     {
         Appid = StandInFixture.AppId,
         Mchid = StandInFixture.MchId,
         Description = "测试商品",
         OutTradeNo = outTradeNo,
         NotifyUrl = "https://example.com/notify",
-        Amount = new Amount { Total = total, Currency = "CNY" },
+        Amount = new Amount { Total = 100, Currency = "CNY" },
         Payer = new Payer { Openid = "oUpF8uMuAJO_M2pxb1Q9zNjWeS6o" },
     };
 
-    async Task<string> PlacePaidOrder(int total)
-    {
-        var outTradeNo = StandInFixture.NewOrderNo();
-        (await standIn.SendAsync(Order(outTradeNo, total))).Validate("order");
-        standIn.Store.Pay(outTradeNo);
-        return outTradeNo;
-    }
+    async Task<string> PlacePaidOrder() => (await standIn.PlacePaidOrder(Order)).OutTradeNo;
 
-    static RefundDomesticRefundsMessage Refund(string outTradeNo, string outRefundNo, int refund, int total) => new()
+    static RefundDomesticRefundsMessage Refund(string outTradeNo, string outRefundNo, int refund) => new()
     {
         OutTradeNo = outTradeNo,
         OutRefundNo = outRefundNo,
         Reason = "退货",
         NotifyUrl = "https://example.com/refund",
-        Amount = new RefundAmount { Refund = refund, Total = total, Currency = "CNY" },
+        Amount = new RefundAmount { Refund = refund, Total = 100, Currency = "CNY" },
     };
 
     [Fact]
@@ -62,8 +56,8 @@ public class MainlandTests(StandInFixture standIn)
     [Fact]
     public async Task Querying_by_transaction_id_returns_the_paid_order()
     {
-        var outTradeNo = await PlacePaidOrder(100);
-        var transactionId = standIn.Store.Pay(outTradeNo).TransactionId!;
+        var paid = await standIn.PlacePaidOrder(Order);
+        var (outTradeNo, transactionId) = (paid.OutTradeNo, paid.TransactionId!);
 
         var order = (await standIn.SendAsync(new PayTransactionsIdMessage { Mchid = StandInFixture.MchId, TransactionId = transactionId }))
             .Validate("query").Data!;
@@ -75,9 +69,9 @@ public class MainlandTests(StandInFixture standIn)
     [Fact]
     public async Task Creating_a_refund_reads_the_reply_into_the_refund_response()
     {
-        var outTradeNo = await PlacePaidOrder(100);
+        var outTradeNo = await PlacePaidOrder();
 
-        var refund = (await standIn.SendAsync(Refund(outTradeNo, "R" + outTradeNo, 40, 100))).Validate("refund").Data!;
+        var refund = (await standIn.SendAsync(Refund(outTradeNo, "R" + outTradeNo, 40))).Validate("refund").Data!;
         var order = (await standIn.SendAsync(new PayTransactionsOutTradeNoMessage { Mchid = StandInFixture.MchId, OutTradeNo = outTradeNo })).Data!;
 
         Assert.False(string.IsNullOrEmpty(refund.RefundId));
@@ -89,8 +83,8 @@ public class MainlandTests(StandInFixture standIn)
     [Fact]
     public async Task Querying_a_refund_returns_the_stored_refund_or_404()
     {
-        var outTradeNo = await PlacePaidOrder(100);
-        var created = (await standIn.SendAsync(Refund(outTradeNo, "R" + outTradeNo, 100, 100))).Validate("refund").Data!;
+        var outTradeNo = await PlacePaidOrder();
+        var created = (await standIn.SendAsync(Refund(outTradeNo, "R" + outTradeNo, 100))).Validate("refund").Data!;
 
         var refund = (await standIn.SendAsync(new RefundDomesticRefundsGetByOutRefundNoMessage { OutRefundNo = "R" + outTradeNo }))
             .Validate("refund query").Data!;
@@ -106,11 +100,11 @@ public class MainlandTests(StandInFixture standIn)
     {
         var unpaid = StandInFixture.NewOrderNo();
         await standIn.SendAsync(Order(unpaid));
-        var paid = await PlacePaidOrder(100);
-        (await standIn.SendAsync(Refund(paid, "A" + paid, 60, 100))).Validate("first refund");
+        var paid = await PlacePaidOrder();
+        (await standIn.SendAsync(Refund(paid, "A" + paid, 60))).Validate("first refund");
 
-        var ofUnpaid = await standIn.SendAsync(Refund(unpaid, "R" + unpaid, 10, 100));
-        var beyondLeft = await standIn.SendAsync(Refund(paid, "B" + paid, 50, 100));
+        var ofUnpaid = await standIn.SendAsync(Refund(unpaid, "R" + unpaid, 10));
+        var beyondLeft = await standIn.SendAsync(Refund(paid, "B" + paid, 50));
 
         Assert.Equal((HttpStatusCode.BadRequest, "INVALID_REQUEST"), (ofUnpaid.StatusCode, ofUnpaid.BizCode));
         Assert.Equal((HttpStatusCode.BadRequest, "INVALID_REQUEST"), (beyondLeft.StatusCode, beyondLeft.BizCode));

@@ -14,7 +14,6 @@ public sealed class StandInFixture : IAsyncLifetime
 {
     public const string MchId = "1900000001";
     public const string AppId = "wxd678efh567hg6787";
-    readonly RSA _certificateKey = RSA.Create(2048);
     WebApplication _standIn = null!;
     ServiceProvider _services = null!;
 
@@ -25,7 +24,8 @@ public sealed class StandInFixture : IAsyncLifetime
 
     public async Task InitializeAsync()
     {
-        using var certificate = TestKeys.CreateCertificate(_certificateKey);
+        using var certificateKey = RSA.Create(2048);
+        using var certificate = TestKeys.CreateCertificate(certificateKey);
         SerialNo = certificate.SerialNumber;
         Key = WechatPayUtil.LoadPfxFile(TestKeys.WriteTempFile(certificate.Export(X509ContentType.Pkcs12, "secret")), "secret");
         Merchant = new WechatPayMerchant(Key, MchId, SerialNo);
@@ -45,6 +45,16 @@ public sealed class StandInFixture : IAsyncLifetime
         using var scope = _services.CreateScope();
         var client = scope.ServiceProvider.GetRequiredService<IWechatPayHttpClientFactory>().CreateClient();
         return await client.SendAsync(message, merchant ?? Merchant);
+    }
+
+    /// <summary>
+    /// Places the order that the message builds for a new out_trade_no, then pays it on the stand-in.
+    /// </summary>
+    public async Task<Order> PlacePaidOrder<TRes>(Func<string, IWechatPayMessage<TRes>> order)
+    {
+        var outTradeNo = NewOrderNo();
+        (await SendAsync(order(outTradeNo))).Validate("order");
+        return Store.Pay(outTradeNo);
     }
 
     public static string NewOrderNo() => "T" + Guid.NewGuid().ToString("N")[..20];
