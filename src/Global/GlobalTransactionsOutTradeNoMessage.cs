@@ -142,9 +142,8 @@ namespace Sellaro.WechatPay.Global
 
     /// <summary>
     /// GET query for one order by the merchant's order number. Every field is read into the URL by
-    /// GetUrl, and nothing goes in a body. SubMchid and SpMchid are marked [Required], yet GetUrl
-    /// still skips them when they are blank. So if validation is bypassed, the request is sent
-    /// without those parameters instead of failing.
+    /// GetUrl, and nothing goes in a body. SubMchid and SpMchid are needed only in service-provider
+    /// mode, so they are not [Required], and GetUrl skips them when they are blank.
     /// </summary>
     public class GlobalTransactionsOutTradeNoMessage : GlobalMessageBase, IWechatPayMessage<GlobalTransactionsMessageResponse>
     {
@@ -169,7 +168,6 @@ namespace Sellaro.WechatPay.Global
         /// </summary>
         [Display(Name = "Sub-merchant ID")]
         [StringLength(32, MinimumLength = 1, ErrorMessageResourceName = "StringLength", ErrorMessageResourceType = typeof(ValidationResources))]
-        [Required(ErrorMessageResourceType = typeof(ValidationResources), ErrorMessageResourceName = "Required")]
         [JsonPropertyName("sub_mchid")]
         public string? SubMchid { get; set; }
 
@@ -178,7 +176,6 @@ namespace Sellaro.WechatPay.Global
         /// </summary>
         [Display(Name = "Institution's Merchant ID")]
         [StringLength(32, MinimumLength = 1, ErrorMessageResourceName = "StringLength", ErrorMessageResourceType = typeof(ValidationResources))]
-        [Required(ErrorMessageResourceType = typeof(ValidationResources), ErrorMessageResourceName = "Required")]
         [JsonPropertyName("sp_mchid")]
         public string? SpMchid { get; set; }
 

@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations;
 using System.Net;
 using Sellaro.WechatPay.Global;
 
@@ -45,9 +46,10 @@ public class HongKongTests(StandInFixture standIn)
         var paid = await standIn.PlacePaidOrder(Order);
         var (outTradeNo, transactionId) = (paid.OutTradeNo, paid.TransactionId);
 
-        var order = (await standIn.SendAsync(new GlobalTransactionsOutTradeNoMessage { Mchid = StandInFixture.MchId, OutTradeNo = outTradeNo }))
-            .Validate("query").Data!;
+        var query = new GlobalTransactionsOutTradeNoMessage { Mchid = StandInFixture.MchId, OutTradeNo = outTradeNo };
+        var order = (await standIn.SendAsync(query)).Validate("query").Data!;
 
+        Assert.True(Validator.TryValidateObject(query, new ValidationContext(query), null, true), "a direct merchant's query needs no sub_mchid or sp_mchid");
         Assert.Equal((transactionId, "SUCCESS", outTradeNo), (order.Id, order.TradeState, order.OutTradeNo));
         Assert.Equal(("oUpF8uMuAJO_M2pxb1Q9zNjWeS6o", 500, "HKD"), (order.Payer!.Openid, order.Amount!.Total, order.Amount.Currency));
     }
