@@ -61,15 +61,15 @@ public class WechatPayHttpClient
         _logger.LogInformation("获取到结果: " + resString + " From " + httpRequestMessage.Method?.ToString() + " " + httpRequestMessage.RequestUri?.ToString());
         wechatPayResult.StatusCode = res.StatusCode;
         wechatPayResult.RawResString = resString;
-        // Only 200 is parsed as TRes. Any other status, 204 included, goes to the error branch.
+        // Only 200 is parsed as TRes. Any other status with a body goes to the error branch; an
+        // empty body, such as a 204's, leaves Data and BizCode unset.
         if (res.StatusCode == HttpStatusCode.OK)
         {
             wechatPayResult.Data = JsonSerializer.Deserialize<TRes>(resString);
         }
-        else
+        else if (!string.IsNullOrEmpty(resString))
         {
-            // Deserialize throws JsonException on an empty or non-JSON body, so such a response
-            // ends in an exception rather than a result.
+            // Deserialize still throws JsonException on a non-JSON body.
             ErrorData? errorData = JsonSerializer.Deserialize<ErrorData>(resString);
             if (errorData is not null)
             {

@@ -1,6 +1,7 @@
 using System.Net;
 using System.Security.Cryptography;
 using System.Text.Json;
+using Microsoft.Extensions.Logging.Abstractions;
 using Sellaro.WechatPay.Pay;
 
 namespace Sellaro.WechatPay.Tests;
@@ -35,5 +36,22 @@ public class ResultTests(StandInFixture standIn)
         Assert.Contains("PARAM_ERROR", Assert.Throws<WechatPayExceptionException>(() => result.Validate("order", HttpStatusCode.BadRequest)).Message);
         Assert.Equal(("PARAM_ERROR", "payer.openid", "body"), (error.Code, error.Detail.Field, error.Detail.Location));
         Assert.False(string.IsNullOrEmpty(error.Message));
+    }
+
+    [Fact]
+    public async Task A_204_with_an_empty_body_gives_a_result()
+    {
+        var client = new WechatPayHttpClient(new HttpClient(new NoContentHandler()), NullLoggerFactory.Instance);
+
+        var result = await client.SendAsync(new PayTransactionsOutTradeNoMessage { Mchid = StandInFixture.MchId, OutTradeNo = "ORDER000001" }, standIn.Merchant);
+
+        Assert.Equal((HttpStatusCode.NoContent, null, ""), (result.StatusCode, result.BizCode, result.RawResString));
+        Assert.Same(result, result.Validate("close", HttpStatusCode.NoContent));
+    }
+
+    class NoContentHandler : HttpMessageHandler
+    {
+        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken) =>
+            Task.FromResult(new HttpResponseMessage(HttpStatusCode.NoContent));
     }
 }
