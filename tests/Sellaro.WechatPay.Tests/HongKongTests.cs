@@ -1,4 +1,3 @@
-using System.ComponentModel.DataAnnotations;
 using System.Net;
 using Sellaro.WechatPay.Global;
 
@@ -49,7 +48,7 @@ public class HongKongTests(StandInFixture standIn)
         var query = new GlobalTransactionsOutTradeNoMessage { Mchid = StandInFixture.MchId, OutTradeNo = outTradeNo };
         var order = (await standIn.SendAsync(query)).Validate("query").Data!;
 
-        Assert.True(Validator.TryValidateObject(query, new ValidationContext(query), null, true), "a direct merchant's query needs no sub_mchid or sp_mchid");
+        Assert.Empty(ValidationTests.Validate(query));
         Assert.Equal((transactionId, "SUCCESS", outTradeNo), (order.Id, order.TradeState, order.OutTradeNo));
         Assert.Equal(("oUpF8uMuAJO_M2pxb1Q9zNjWeS6o", 500, "HKD"), (order.Payer!.Openid, order.Amount!.Total, order.Amount.Currency));
     }

@@ -5,7 +5,7 @@ namespace Sellaro.WechatPay.Tests;
 
 public class ValidationTests
 {
-    static List<string?> Validate(object message)
+    internal static List<string?> Validate(object message)
     {
         var results = new List<ValidationResult>();
         Validator.TryValidateObject(message, new ValidationContext(message), results, true);
