@@ -9,5 +9,5 @@ public class GlobalMessageBase
     /// <summary>
     /// The message's GetUrl path is appended to this host.
     /// </summary>
-    public string GetHost() => "https://apihk.mch.weixin.qq.com";
+    public string GetHost() => Constants.GlobalApiHost;
 }

@@ -8,5 +8,5 @@ public class PayMessageBase
     /// <summary>
     /// The message's GetUrl path is appended to this host.
     /// </summary>
-    public string GetHost() => "https://api.mch.weixin.qq.com";
+    public string GetHost() => Constants.ChinaApiHost;
 }
