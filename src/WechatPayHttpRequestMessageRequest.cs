@@ -12,14 +12,14 @@ public class WechatPayHttpRequestMessageRequest
 {
     private readonly HttpRequestMessage _httpRequestMessage;
     private readonly long _timestamp;
-    private readonly string _random;
+    private readonly string _nonceStr;
     private readonly string _httpBody;
     /// <summary>
     /// Read back from the header. The constructor always adds this header, so GetValues finds it.
     /// </summary>
     public string RequestId { get => _httpRequestMessage.Headers.GetValues("Request-ID").First(); }
     public string Timestamp { get => _timestamp.ToString(); }
-    public string NonceStr { get => _random.ToString(); }
+    public string NonceStr { get => _nonceStr; }
     public HttpMethod HttpMethod { get => _httpRequestMessage.Method; }
     public Uri RequestUri { get => _httpRequestMessage.RequestUri; }
     public string HttpBody { get => _httpBody; }
@@ -37,7 +37,7 @@ public class WechatPayHttpRequestMessageRequest
         _httpRequestMessage.Content = new StringContent(httpBody, Encoding.UTF8, "application/json");
         // Unix seconds, which do not depend on the local time zone.
         _timestamp = DateTimeOffset.Now.ToUnixTimeSeconds();
-        _random = Guid.NewGuid().ToString("N");
+        _nonceStr = Guid.NewGuid().ToString("N");
     }
 
     public void AddSignHeader(string signHeader)
