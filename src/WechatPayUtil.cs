@@ -1,5 +1,4 @@
 using System.Net.Http;
-using System.Reflection.Metadata;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;

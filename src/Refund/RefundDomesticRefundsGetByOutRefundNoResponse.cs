@@ -1,5 +1,4 @@
 namespace Sellaro.WechatPay.Refund;
-using Sellaro.WechatPay.Refund;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Text.Json.Serialization;
