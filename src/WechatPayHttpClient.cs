@@ -54,11 +54,11 @@ public class WechatPayHttpClient
         var httpRequestMessage = message.GetMessage();
         httpRequestMessage.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
         httpRequestMessage.Headers.UserAgent.Add(new ProductInfoHeaderValue("dotnet", "6.0"));
-        _logger.LogInformation($"{apiMessage.GetHttpMethod().ToString()} {httpRequestMessage.RequestUri?.ToString()} {httpBody}");
+        _logger.LogInformation($"{apiMessage.GetHttpMethod()} {httpRequestMessage.RequestUri} {httpBody}");
 
         var res = await _httpClient.SendAsync(httpRequestMessage);
         string resString = await res.Content.ReadAsStringAsync();
-        _logger.LogInformation("获取到结果: " + resString + " From " + httpRequestMessage.Method?.ToString() + " " + httpRequestMessage.RequestUri?.ToString());
+        _logger.LogInformation("获取到结果: " + resString + " From " + httpRequestMessage.Method + " " + httpRequestMessage.RequestUri);
         wechatPayResult.StatusCode = res.StatusCode;
         wechatPayResult.RawResString = resString;
         // Only 200 is parsed as TRes. Any other status with a body goes to the error branch; an

@@ -31,7 +31,7 @@ public class WechatPayMerchant
         // Five fields, each followed by "\n", e.g.
         // "POST\n/v3/refund/domestic/refunds\n<timestamp>\n<nonce>\n<body>\n". Only the path and
         // query are used, so the host never affects the signature.
-        string value = $"{httpMethod.ToString()}\n{uri.PathAndQuery}\n{timestamp}\n{nonce}\n{httpBody}\n";
+        string value = $"{httpMethod}\n{uri.PathAndQuery}\n{timestamp}\n{nonce}\n{httpBody}\n";
         // SHA-256 with PKCS#1 v1.5 padding, then Base64.
         return Convert.ToBase64String(rsa.SignData(Encoding.UTF8.GetBytes(value), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1));
     }

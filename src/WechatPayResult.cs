@@ -24,7 +24,7 @@ public class WechatPayResult<TResult>
             httpStatusCodes = [HttpStatusCode.OK];
         if (httpStatusCodes.All(x => x != StatusCode))
         {
-            throw new WechatPayExceptionException(message + "获得到错误的返回状态" + StatusCode.ToString());
+            throw new WechatPayExceptionException(message + "获得到错误的返回状态" + StatusCode);
         }
         if (BizCode is not null)
         {

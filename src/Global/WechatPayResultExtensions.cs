@@ -25,8 +25,7 @@ public static class WechatPayResultExtensions
         };
         // The signature covers appId, timestamp, nonce and package in this fixed order; any change
         // to one of them invalidates it.
-        var paySign = WechatPayUtil.GetSignValue(rsa, [appId, requestPayData.TimeStamp, requestPayData.NonceStr, requestPayData.Package]);
-        requestPayData.PaySign = paySign;
+        requestPayData.PaySign = WechatPayUtil.GetSignValue(rsa, [appId, requestPayData.TimeStamp, requestPayData.NonceStr, requestPayData.Package]);
         return requestPayData;
     }
 

@@ -25,8 +25,7 @@ public static class WechatPayResultExtensions
         };
         // Signs appId, timestamp, nonce and package in this order; reordering them, or changing
         // any field after signing, makes the signature fail.
-        var paySign = WechatPayUtil.GetSignValue(rsa, [appId, requestPayData.TimeStamp, requestPayData.NonceStr, requestPayData.Package]);
-        requestPayData.PaySign = paySign;
+        requestPayData.PaySign = WechatPayUtil.GetSignValue(rsa, [appId, requestPayData.TimeStamp, requestPayData.NonceStr, requestPayData.Package]);
         return requestPayData;
     }
 
